@@ -21,12 +21,12 @@ public class TweakerBlock : Solid {
         : base(data.Position + offset, data.Width, data.Height, safe: false) {
         // The sprite must be at least 24x24 pixels; the nine 8x8 tiles are cut from its top-left
         // corner.
-        MTexture atlasSubtexturesAt = GFX.Game[data.Attr("spritePath", "objects/switchgate/stars")];
+        MTexture sprite = GFX.Game[data.Attr("spritePath", "objects/switchgate/stars")];
         this.nineSlice = new MTexture[3, 3];
         for (int i = 0; i < 3; i++) {
             for (int j = 0; j < 3; j++) {
                 this.nineSlice[i, j] =
-                    atlasSubtexturesAt.GetSubtexture(new Rectangle(i * 8, j * 8, 8, 8));
+                    sprite.GetSubtexture(new Rectangle(i * 8, j * 8, 8, 8));
             }
         }
         flag = data.Attr("flag", "your_flag_here");
@@ -50,24 +50,24 @@ public class TweakerBlock : Solid {
         Audio.Play("event:/game/general/touchswitch_gate_finish", Position).setVolume(1f);
         // Spawns one debris piece per 8x8 cell, centred at +4, so a 16x24 block gives 2x3 = 6
         // pieces.
-        for (int num = 0; (float)num < base.Width / 8f; num++) {
-            for (int num2 = 0; (float)num2 < base.Height / 8f; num2++) {
-                base.Scene.Add(Engine.Pooler.Create<Debris>().Init(Position + new Vector2(4 + num * 8, 4 + num2 * 8), '6').BlastFrom(base.Center));
+        for (int i = 0; (float)i < base.Width / 8f; i++) {
+            for (int j = 0; (float)j < base.Height / 8f; j++) {
+                base.Scene.Add(Engine.Pooler.Create<Debris>().Init(Position + new Vector2(4 + i * 8, 4 + j * 8), '6').BlastFrom(base.Center));
             }
         }
     }
 
     public override void Render() {
-        float num = base.Collider.Width / 8f - 1f;
-        float num2 = base.Collider.Height / 8f - 1f;
-        for (int i = 0; i <= num; i++) {
-            for (int j = 0; j <= num2; j++) {
+        float lastColumn = base.Collider.Width / 8f - 1f;
+        float lastRow = base.Collider.Height / 8f - 1f;
+        for (int i = 0; i <= lastColumn; i++) {
+            for (int j = 0; j <= lastRow; j++) {
                 // Column 0 uses the left edge, the last column uses the right edge, and every
-                // column between uses the middle tile. For a 24-wide block, num is 2, so the
+                // column between uses the middle tile. For a 24-wide block, lastColumn is 2, so the
                 // columns map to 0, 1, 2.
-                int num3 = ((i < num) ? Math.Min(i, 1) : 2);
-                int num4 = ((j < num2) ? Math.Min(j, 1) : 2);
-                nineSlice[num3, num4].Draw(Position + Shake + new Vector2(i * 8, j * 8));
+                int sliceX = ((i < lastColumn) ? Math.Min(i, 1) : 2);
+                int sliceY = ((j < lastRow) ? Math.Min(j, 1) : 2);
+                nineSlice[sliceX, sliceY].Draw(Position + Shake + new Vector2(i * 8, j * 8));
             }
         }
 
