@@ -38,9 +38,9 @@ public class TweakerBlock : Solid {
     public IEnumerator Sequence() {
         // A leading '!' inverts the test: shake while the named flag is set. Without it, shake
         // while the flag is unset.
-        while (flag.StartsWith('!') ? SceneAs<Level>().Session.GetFlag(flag.Substring(1, flag.Length - 1)) : (!SceneAs<Level>().Session.GetFlag(flag))) {
+        while (flag.StartsWith('!') ? SceneAs<Level>().Session.GetFlag(flag.Substring(1)) : !SceneAs<Level>().Session.GetFlag(flag)) {
             this.StartShaking(1f);
-                yield return null;
+            yield return null;
         }
 
         Collidable = false;
@@ -50,8 +50,8 @@ public class TweakerBlock : Solid {
         Audio.Play("event:/game/general/touchswitch_gate_finish", Position).setVolume(1f);
         // Spawns one debris piece per 8x8 cell, centred at +4, so a 16x24 block gives 2x3 = 6
         // pieces.
-        for (int i = 0; (float)i < base.Width / 8f; i++) {
-            for (int j = 0; (float)j < base.Height / 8f; j++) {
+        for (int i = 0; i < base.Width / 8f; i++) {
+            for (int j = 0; j < base.Height / 8f; j++) {
                 base.Scene.Add(Engine.Pooler.Create<Debris>().Init(Position + new Vector2(4 + i * 8, 4 + j * 8), '6').BlastFrom(base.Center));
             }
         }
@@ -65,8 +65,8 @@ public class TweakerBlock : Solid {
                 // Column 0 uses the left edge, the last column uses the right edge, and every
                 // column between uses the middle tile. For a 24-wide block, lastColumn is 2, so the
                 // columns map to 0, 1, 2.
-                int sliceX = ((i < lastColumn) ? Math.Min(i, 1) : 2);
-                int sliceY = ((j < lastRow) ? Math.Min(j, 1) : 2);
+                int sliceX = i < lastColumn ? Math.Min(i, 1) : 2;
+                int sliceY = j < lastRow ? Math.Min(j, 1) : 2;
                 nineSlice[sliceX, sliceY].Draw(Position + Shake + new Vector2(i * 8, j * 8));
             }
         }
